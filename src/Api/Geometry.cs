@@ -20,3 +20,15 @@ public sealed record PluginFace(
 /// </summary>
 public sealed record PluginEdge(
     Point3 A, Point3 B, bool Soft = false, string? Group = null);
+
+/// <summary>A point in the model, in millimetres.</summary>
+public readonly record struct Point3(double X, double Y, double Z);
+
+/// <summary>A direction or offset, in millimetres.</summary>
+public readonly record struct Vector3(double X, double Y, double Z);
+
+/// <summary>A colour, one byte a channel.</summary>
+public readonly record struct Rgb(byte R, byte G, byte B);
+
+/// <summary>An axis-aligned box, from its lowest corner to its highest.</summary>
+public readonly record struct Box3(Point3 Min, Point3 Max);
